@@ -481,8 +481,9 @@ public partial class DlManApp
         int local_user_id = Convert.ToInt32(user["id"]);
         doc.Root.Elements("user").Where(u => (int)u.Attribute("id") == local_user_id).Remove();
         doc.Root.Add(new XElement("user", new XAttribute("id", local_user_id), new XAttribute("name", user["name"])));
+        doc.Root.SetAttributeValue("current_user", local_user_id);
+        self->local_user_id = local_user_id;
         DlManAppModel_SaveData(app_model, doc);
-        DlManModel_ChangeLocalUser(self, local_user_id);
         status->code = DLMAN_SUCCESS;
         return true;
     }
