@@ -23,13 +23,14 @@ public class NetCheckTests : IClassFixture<BookServerFixture>
     // A loopback proxy that answers one request with `reply` once `release` is set, counting its connections.
     private sealed class LoopbackProxy : IDisposable
     {
-        private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        private readonly TcpListener listener;
         public readonly ManualResetEventSlim Release = new ManualResetEventSlim(true);
         public int Connections;
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
 
-        public LoopbackProxy(string reply)
+        public LoopbackProxy(string reply, IPAddress address = null)
         {
+            listener = new TcpListener(address ?? IPAddress.Loopback, 0);
             listener.Start();
             Task.Run(() =>
             {
@@ -74,6 +75,15 @@ public class NetCheckTests : IClassFixture<BookServerFixture>
             {
                 Assert.Contains(expected, error.DignosticMessage + error.DignosticMessage2);
             }
+        }
+    }
+
+    [Fact]
+    public void ConnectTestReachesAnIPv6Proxy()
+    {
+        using (var proxy = new LoopbackProxy("HTTP/1.1 200 OK\r\n\r\n", IPAddress.IPv6Loopback))
+        {
+            Assert.Null(HttpTest.ConnectTest("kids.yahoo.co.jp", "::1", proxy.Port, 3000));
         }
     }
 

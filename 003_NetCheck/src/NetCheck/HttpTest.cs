@@ -23,7 +23,7 @@ namespace NetCheck
             int code = 0;
 
             // ステータスコードを取り出します  
-            if (headerLine.StartsWith("HTTP/1.1"))
+            if (headerLine.StartsWith("HTTP/1."))
             {
                 string strCode = headerLine.Substring(9, 3);
                 if (int.TryParse(strCode, out code) == false)
@@ -409,7 +409,7 @@ namespace NetCheck
 
         }
 
-        private static void ConnectTestHttpsProxy(string targetHost, string proxyServer, int proxyPort)
+        private static void ConnectTestHttpsProxy(string targetHost, string proxyServer, int proxyPort, int timeout)
         {
 
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create("https://" + targetHost + "/");
@@ -421,7 +421,9 @@ namespace NetCheck
                 req.Proxy = proxy;
             }
             req.Method = "GET";
+            if (timeout != -1) req.Timeout = timeout;
             HttpWebResponse response = (HttpWebResponse)req.GetResponse();
+            response.Close();
         }
 
 
@@ -498,7 +500,7 @@ namespace NetCheck
                     }
                 }
 
-                ConnectTestHttpsProxy(targetHost, proxyServer, proxyPort);
+                ConnectTestHttpsProxy(targetHost, proxyServer, proxyPort, timeout);
                 return null;//エラーなし
             }
             catch (WebException e)
@@ -512,6 +514,7 @@ namespace NetCheck
                         HttpWebResponse resp = ((HttpWebResponse)(e.Response));
                         Console.WriteLine((int)resp.StatusCode + " - " + resp.StatusCode);
                         bld.Append("プロトコルエラー: " + (int)resp.StatusCode + " - " + resp.StatusCode + " - " + resp.StatusDescription + "\r\n");
+                        resp.Close();
                         break;
 
 
@@ -666,7 +669,7 @@ namespace NetCheck
                 }
 
 
-                using (Socket sb = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                using (Socket sb = new Socket(targetipaddrss.AddressFamily, SocketType.Stream, ProtocolType.Tcp))
                 {
                     // タイムアウト時間を設定する 
                     sb.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, timeout);
@@ -682,6 +685,7 @@ namespace NetCheck
  
                     if (sb.Connected == false)
                     {
+                        try { sb.EndConnect(result); } catch (SocketException exp) when (exp.SocketErrorCode == SocketError.ConnectionRefused) { }
                         return CreateHttpConnectNetCheckError(target_host, proxy_server, targetaddress + "への接続が拒否されました。");
                     }
 
@@ -707,7 +711,7 @@ namespace NetCheck
                                 }
                                 ms.Write(resBytes, 0, resSize);
 
-                                if (!ns.DataAvailable)
+                                if (!ns.DataAvailable && getHeaderLine(ms.ToArray()) != null)
                                 {
                                     break;
                                 }
@@ -744,9 +748,9 @@ namespace NetCheck
             {
                 return GetSocketErrorMsg(exp, tcpErrorCategory);
             }
-            catch (IOException)
+            catch (IOException exp)
             {
-                return GetSocketErrorMsg(null, tcpErrorCategory);
+                return GetSocketErrorMsg(exp.InnerException as SocketException, tcpErrorCategory);
             }
             catch (ArgumentNullException)
             {
