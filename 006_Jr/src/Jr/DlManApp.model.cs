@@ -532,7 +532,11 @@ public partial class DlManApp
                 {
                     if (entry.Name.Length > 0 && (!titles_only || entry.FullName.StartsWith("titles/")))
                     {
-                        string path = Path.Combine(data_store_folder, entry.FullName);
+                        string path = Path.GetFullPath(Path.Combine(data_store_folder, entry.FullName));
+                        if (!path.StartsWith(Path.GetFullPath(data_store_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+                        {
+                            throw new IOException(entry.FullName);
+                        }
                         Directory.CreateDirectory(Path.GetDirectoryName(path));
                         entry.ExtractToFile(path, true);
                     }

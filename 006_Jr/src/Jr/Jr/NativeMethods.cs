@@ -1112,6 +1112,7 @@ internal partial class Module1
             bool keyOpened = true;
             if (*((byte*)((int)self + 185)) == 0)
             {
+                registryKey?.Close();
                 rootKey = Microsoft.Win32.Registry.CurrentUser;
                 if (rootKey == null)
                 {
@@ -1199,7 +1200,7 @@ internal partial class Module1
                     string text6 = (string)exportDir;
                     abu(text6, (PathString*)((int)self + 340));
                 }
-                else
+                else if (*((byte*)((int)self + 185)) == 0)
                 {
                     string text7 = ToManagedString((cp*)((int)self + 340));
                     registryKey.SetValue("ExportDir", text7, Microsoft.Win32.RegistryValueKind.String);
@@ -1209,7 +1210,7 @@ internal partial class Module1
                 {
                     *((sbyte*)((int)self + 368)) = (sbyte)((Convert.ToInt32(obj2) == 0) ? 0 : 1);
                 }
-                else
+                else if (*((byte*)((int)self + 185)) == 0)
                 {
                     int autoErasing = (*((byte*)((int)self + 0x170)) == 0) ? 0 : 1;
                     registryKey.SetValue("PortableAutoErasing", autoErasing, Microsoft.Win32.RegistryValueKind.DWord);
@@ -1672,7 +1673,7 @@ internal partial class Module1
             do
             {
                 char c = dotnet_str[i];
-                if (c < 'ÿ')
+                if (c <= 'ÿ')
                 {
                     *ptr = (sbyte)c;
                     ptr += 1;

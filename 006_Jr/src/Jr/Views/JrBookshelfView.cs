@@ -47,7 +47,7 @@ namespace Jr
             string ncc_path = Path.GetFullPath(Path.Combine(DlManApp.DlManAppModel_GetDataStoreFolder(app.getAppModel()), "titles", (string)title_list.SelectedItems[0].Tag, "ncc.html"));
             try
             {
-                Process.Start(new ProcessStartInfo(amis_path, "\"" + ncc_path + "\"") { UseShellExecute = false });
+                Process.Start(new ProcessStartInfo(amis_path, "\"" + ncc_path + "\"") { UseShellExecute = false })?.Dispose();
             }
             catch (Exception)
             {
