@@ -47,7 +47,7 @@ namespace NetCheckGUI {
     /// </summary>
     /// <param name="error"></param>
     private void AddMessage(NetCheck.NetCheckError error) {
-      if (error != null) {
+      if (error != null && !DisplayMessage.Contains(error)) {
         DisplayMessage.Add(error);
       }
     }
@@ -416,7 +416,7 @@ namespace NetCheckGUI {
       foreach (NetworkInterface intarfaceCard in netInterface.GetNetWorkInterface()) {
         netWorkCardCount++;
         interfaceNames.Add(intarfaceCard.Name);
-        if (intarfaceCard.NetworkInterfaceType == NetworkInterfaceType.Wireless80211) {
+        if (intarfaceCard.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 && intarfaceCard.OperationalStatus == OperationalStatus.Up) {
           hasWireLessNetWork = true;
         }
         // アクティブに稼働しているインターフェースを計測
