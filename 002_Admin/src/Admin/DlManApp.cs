@@ -32,10 +32,11 @@ public partial class DlManApp : IDisposable
             {
                 case 2: // 共有解除
                     retry_p = !CCC.dlmgr_global_lart_share_all(this.app_model);
-                    System.Windows.Forms.MessageBox.Show("共有の設定を解除しました。",
-                                                         "デイジーポッド 4 管理者用設定",
-                                                         System.Windows.Forms.MessageBoxButtons.OK,
-                                                         System.Windows.Forms.MessageBoxIcon.Information);
+                    if (!retry_p)
+                        System.Windows.Forms.MessageBox.Show("共有の設定を解除しました。",
+                                                             "デイジーポッド 4 管理者用設定",
+                                                             System.Windows.Forms.MessageBoxButtons.OK,
+                                                             System.Windows.Forms.MessageBoxIcon.Information);
                     break;
                 case 1: // リトライ
                     retry_p = !startAdminSetting();
