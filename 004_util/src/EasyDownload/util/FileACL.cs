@@ -90,7 +90,7 @@ namespace FileACL
             foreach (System.Security.AccessControl.FileSystemAccessRule s in fs.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount)))
             {
 
-                if (s.IdentityReference.Value == "everyone")
+                if (string.Equals(s.IdentityReference.Value, "everyone", StringComparison.OrdinalIgnoreCase))
                 {
                     aclFind = true;
                 }
