@@ -809,7 +809,7 @@ internal partial class Module1
 
     internal static unsafe DeviceInfoWin* GetDeviceInfo()
     {
-        return uw;
+        return deviceInfo;
     }
 
     [SpecialName]
@@ -858,7 +858,7 @@ internal partial class Module1
     {
         *(int*)self = 0;
         *(int*)((int)self + 4) = 0;
-        ww((std._Iterator_base12*)self, (std._Iterator_base12*)_Right);
+        IteratorBaseAdopt(self, _Right);
         return self;
     }
 
@@ -898,7 +898,7 @@ internal partial class Module1
 
     internal static unsafe DlManAppModel* AppModelGetInstance()
     {
-        if (ow == null)
+        if (appModelInstance == null)
         {
             DlManAppModel* memory = (DlManAppModel*)@new(404u);
             bool constructed = false;
@@ -907,7 +907,7 @@ internal partial class Module1
             {
                 if (memory != null)
                 {
-                    result = xo((DlManAppModel*)memory);
+                    result = AppModelConstruct(memory);
                 }
                 else
                 {
@@ -922,30 +922,30 @@ internal partial class Module1
                     delete((void*)memory);
                 }
             }
-            ow = result;
+            appModelInstance = result;
         }
-        return ow;
+        return appModelInstance;
     }
 
     internal static unsafe DlManAppModel* AppModelPeekInstance()
     {
-        return ow;
+        return appModelInstance;
     }
 
     internal static unsafe void AppModelDeleteInstance()
     {
-        DlManAppModel* instance = ow;
-        if (ow != null)
+        DlManAppModel* instance = appModelInstance;
+        if (appModelInstance != null)
         {
-            xp((DlManAppModel*)ow);
+            AppModelDestroy(appModelInstance);
             delete((void*)instance);
         }
-        ow = null;
+        appModelInstance = null;
     }
 
     internal static unsafe void* AppModelDelete(DlManAppModel* self, uint flags)
     {
-        xp((DlManAppModel*)self);
+        AppModelDestroy(self);
         if ((flags & 1u) != 0u)
         {
             delete((void*)self);
@@ -974,7 +974,7 @@ internal partial class Module1
                 object value = registryKey.GetValue("InstDir", "");
                 if (value != null)
                 {
-                    abu((string)value, (PathString*)((int)self + 216));
+                    AssignManagedString((string)value, (PathString*)((int)self + 216));
                 }
                 else
                 {
@@ -996,13 +996,13 @@ internal partial class Module1
 
     internal static unsafe void AppModelSetDefaultDataDir(DlManAppModel* self)
     {
-        abu(Environment.GetEnvironmentVariable("SystemDrive") + "\\DaisyPod4", (PathString*)((int)self + 244));
+        AssignManagedString(Environment.GetEnvironmentVariable("SystemDrive") + "\\DaisyPod4", (PathString*)((int)self + 244));
     }
 
     internal static unsafe void AppModelSetDataPath(DlManAppModel* self, string data_path)
     {
-        abu(data_path, (PathString*)((int)self + 244));
-        abu(data_path, (PathString*)((int)self + 188));
+        AssignManagedString(data_path, (PathString*)((int)self + 244));
+        AssignManagedString(data_path, (PathString*)((int)self + 188));
     }
 
     internal static unsafe void AppModelApplyEndpointUrl(DlManAppModel* self)
@@ -1149,7 +1149,7 @@ internal partial class Module1
                     if (obj != null)
                     {
                         string text2 = (string)obj;
-                        abu(text2, (PathString*)((int)self + 0xf4));
+                        AssignManagedString(text2, (PathString*)((int)self + 0xf4));
                     }
                     else if (*((byte*)((int)self + 0xba)) != 0)
                     {
@@ -1166,11 +1166,11 @@ internal partial class Module1
                 if (obj3 != null)
                 {
                     string text4 = (string)obj3;
-                    abu(text4, (y*)((int)self + 0x134));
+                    AssignManagedString(text4, (y*)((int)self + 0x134));
                 }
                 else if (*((byte*)((int)self + 0xba)) != 0)
                 {
-                    string text5 = abr((y*)((int)self + 0x134));
+                    string text5 = ToManagedString((y*)((int)self + 0x134));
                     registryKey.SetValue("EndpointUrl", text5, Microsoft.Win32.RegistryValueKind.String);
                 }
                 AppModelApplyEndpointUrl(self);
@@ -1198,7 +1198,7 @@ internal partial class Module1
                 if (exportDir != null)
                 {
                     string text6 = (string)exportDir;
-                    abu(text6, (PathString*)((int)self + 340));
+                    AssignManagedString(text6, (PathString*)((int)self + 340));
                 }
                 else if (*((byte*)((int)self + 185)) == 0)
                 {
@@ -1238,7 +1238,7 @@ internal partial class Module1
                 if (obj4 != null)
                 {
                     string text8 = (string)obj4;
-                    abu(text8, (PathString*)((int)self + 372));
+                    AssignManagedString(text8, (PathString*)((int)self + 372));
                 }
                 else
                 {
@@ -1333,7 +1333,7 @@ internal partial class Module1
     internal static unsafe bool AppModelSaveSettings(DlManAppModel* self)
     {
         bool result = false;
-        if (AppModelSaveUserSettings(self) && yi(self))
+        if (AppModelSaveUserSettings(self) && AppModelSaveSharedSettings(self))
         {
             result = true;
         }
@@ -1423,7 +1423,7 @@ internal partial class Module1
             while ((int)(*(sbyte*)((int)ptr)) != 0);
         }
         int count = (int)ptr - (int)_Ptr;
-        zd((std.fp*)self, _Ptr, (uint)count);
+        StringAssign(self, _Ptr, (uint)count);
         return self;
     }
 
@@ -1444,7 +1444,7 @@ internal partial class Module1
         *(int*)((int)self + 0x14) = 7;
         *(int*)((int)self + 16) = 0;
         *(short*)self = 0;
-        zk((std.fz*)self, (std.fz*)_Right, 0u, uint.MaxValue);
+        WideStringAssign(self, _Right, 0u, uint.MaxValue);
         return self;
     }
 
@@ -1471,7 +1471,7 @@ internal partial class Module1
             while ((int)(*(sbyte*)((int)ptr)) != 0);
         }
         int count = (int)ptr - (int)_Ptr;
-        return zd((std.fp*)self, _Ptr, (uint)count);
+        return StringAssign(self, _Ptr, (uint)count);
     }
 
     internal static unsafe uint StringSize(std.fp* self)
@@ -1590,7 +1590,7 @@ internal partial class Module1
 
     internal static unsafe char* WideCharAllocatorAllocate(std.hc* self, uint _Count)
     {
-        return aam(_Count, 0u);
+        return AllocateWideChars(_Count, 0u);
     }
 
     internal static unsafe uint WideCharAllocatorMaxSize(std.hc* self)

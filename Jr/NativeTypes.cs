@@ -81,48 +81,48 @@ namespace std
 
 internal partial class Module1
 {
-    internal static unsafe DlManAppModel* ow;
+    internal static unsafe DlManAppModel* appModelInstance;
 
-    internal static unsafe DeviceInfoWin* uw;
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void abu(string text, PathString* path);
+    internal static unsafe DeviceInfoWin* deviceInfo;
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void abu(string text, y* str);
+    internal static extern unsafe void AssignManagedString(string text, PathString* path);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe string abr(y* str);
+    internal static extern unsafe void AssignManagedString(string text, y* str);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe string ToManagedString(y* str);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern unsafe bool yi(DlManAppModel* model);
+    internal static extern unsafe bool AppModelSaveSharedSettings(DlManAppModel* model);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.fp* zd(std.fp* str, sbyte* text, uint count);
+    internal static extern unsafe std.fp* StringAssign(std.fp* str, sbyte* text, uint count);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.fz* zk(std.fz* str, std.fz* other, uint offset, uint count);
+    internal static extern unsafe std.fz* WideStringAssign(std.fz* str, std.fz* other, uint offset, uint count);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe char* aam(uint count, uint unused);
+    internal static extern unsafe char* AllocateWideChars(uint count, uint unused);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void ww(std._Iterator_base12* iterator, std._Iterator_base12* other);
+    internal static extern unsafe void IteratorBaseAdopt(std._Iterator_base12* iterator, std._Iterator_base12* other);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe DlManAppModel* xo(DlManAppModel* model);
+    internal static extern unsafe DlManAppModel* AppModelConstruct(DlManAppModel* model);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void xp(DlManAppModel* model);
+    internal static extern unsafe void AppModelDestroy(DlManAppModel* model);
 }
