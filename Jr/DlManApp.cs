@@ -244,7 +244,7 @@ public partial class DlManApp : IDisposable
             "音楽", "社会（旧）", "地理（旧）", "歴史（旧）", "サンプル"
         };
 
-        string[] eng =  {
+        string[] kana =  {
             "こくご", "さんすう", "りか", "しゃかい", "せいかつ",
             "ずこう", "かていか", "どうとく", "すうがく", "りか１ぶんや（きゅう）",
             "りか２ぶんや（きゅう）", "ちり", "れきし", "こうみん", "えいご",
@@ -253,11 +253,11 @@ public partial class DlManApp : IDisposable
             "れきし（きゅう）", "サンプル"
         };
 
-        for (var i = 0; i < 22; i++)
+        for (var i = 0; i < jap.Length; i++)
         {
             if (jap[i].Equals(kyouka_name))
             {
-                return eng[i];
+                return kana[i];
             }
         }
         return kyouka_name;
@@ -272,16 +272,16 @@ public partial class DlManApp : IDisposable
 			"ルビあり", "総ルビ", "ルビなし"
 		};
 
-        string[] eng =
+        string[] kana =
 		{
 			"あり", "ぜんぶ", "なし"
 		};
 
-        for (i = 0; i < 3; i++)
+        for (i = 0; i < jap.Length; i++)
         {
             if (jap[i].Equals(ruby_name))
             {
-                return eng[i];
+                return kana[i];
             }
         }
         return ruby_name;
