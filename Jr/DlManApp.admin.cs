@@ -31,7 +31,7 @@ public partial class DlManApp : IDisposable
             switch (retval)
             {
                 case 2: // 共有解除
-                    retry_p = !CCC.dlmgr_global_lart_share_all(this.app_model);
+                    retry_p = !CCC.dlmgr_global_unshare_all(this.app_model);
                     if (!retry_p)
                         System.Windows.Forms.MessageBox.Show("共有の設定を解除しました。",
                                                              "デイジーポッド 4 管理者用設定",
@@ -56,6 +56,6 @@ public partial class DlManApp : IDisposable
     [return: MarshalAs(UnmanagedType.U1)]
     unsafe bool removeAdminSetting()
     {
-        return CCC.dlmgr_global_lart_share_all(this.app_model);
+        return CCC.dlmgr_global_unshare_all(this.app_model);
     }
 }

@@ -622,7 +622,7 @@ internal static unsafe class CCC
     /// <summary>
     /// 共有を解除します
     /// </summary>
-    internal static bool dlmgr_global_lart_share_all(DlManAppModel* app_model)
+    internal static bool dlmgr_global_unshare_all(DlManAppModel* app_model)
     {
         try
         {
