@@ -646,7 +646,7 @@ namespace NetCheckGUI {
     /// <param name="bgWorker"></param>
     /// <param name="progress"></param>
     [System.Diagnostics.Conditional("NOUSE")]
-    private void proc2(BackgroundWorker bgWorker, int progress) {
+    private void TestLogic(BackgroundWorker bgWorker, int progress) {
       bgWorker.ReportProgress(progress, "テストロジック");
       System.Threading.Thread.Sleep(TcpipTimeOut);
     }
