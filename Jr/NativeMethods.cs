@@ -454,7 +454,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern unsafe bool Unzip(std.fp* zipPath, std.fp* destination);
+    internal static extern unsafe bool Unzip(std.@string* zipPath, std.@string* destination);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -1408,7 +1408,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.fp* StringConstruct(std.fp* self, sbyte* _Ptr)
+    internal static unsafe std.@string* StringConstruct(std.@string* self, sbyte* _Ptr)
     {
         *(int*)((int)self + 0x14) = 15;
         *(int*)((int)self + 16) = 0;
@@ -1427,7 +1427,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void StringDestroy(std.fp* self)
+    internal static unsafe void StringDestroy(std.@string* self)
     {
         if (*(int*)((int)self + 0x14) >= 16)
         {
@@ -1439,7 +1439,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe std.fz* WideStringCopy(std.fz* self, std.fz* _Right)
+    internal static unsafe std.wstring* WideStringCopy(std.wstring* self, std.wstring* _Right)
     {
         *(int*)((int)self + 0x14) = 7;
         *(int*)((int)self + 16) = 0;
@@ -1448,7 +1448,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void WideStringDestroy(std.fz* self)
+    internal static unsafe void WideStringDestroy(std.wstring* self)
     {
         if (*(int*)((int)self + 0x14) > 7)
         {
@@ -1459,7 +1459,7 @@ internal partial class Module1
         *(short*)self = 0;
     }
 
-    internal static unsafe std.fp* StringAssign(std.fp* self, sbyte* _Ptr)
+    internal static unsafe std.@string* StringAssign(std.@string* self, sbyte* _Ptr)
     {
         sbyte* ptr = _Ptr;
         if (*_Ptr != 0)
@@ -1474,7 +1474,7 @@ internal partial class Module1
         return StringAssign(self, _Ptr, (uint)count);
     }
 
-    internal static unsafe uint StringSize(std.fp* self)
+    internal static unsafe uint StringSize(std.@string* self)
     {
         return (uint)(*(int*)((int)self + 16));
     }
@@ -1499,7 +1499,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe uint WideStringSize(std.fz* self)
+    internal static unsafe uint WideStringSize(std.wstring* self)
     {
         return *(uint*)((int)self + 16);
     }
@@ -1524,7 +1524,7 @@ internal partial class Module1
         delete((void*)_Ptr);
     }
 
-    internal static unsafe void WideStringSetEnd(std.fz* self, uint _Newsize)
+    internal static unsafe void WideStringSetEnd(std.wstring* self, uint _Newsize)
     {
         *(int*)((int)self + 16) = (int)_Newsize;
         char* ptr;
@@ -1545,7 +1545,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringInside(std.fp* self, sbyte* _Ptr)
+    internal static unsafe bool StringInside(std.@string* self, sbyte* _Ptr)
     {
         if (_Ptr != null)
         {
@@ -1578,12 +1578,12 @@ internal partial class Module1
         return false;
     }
 
-    internal static unsafe uint WideStringMaxSize(std.fz* self)
+    internal static unsafe uint WideStringMaxSize(std.wstring* self)
     {
         return 2147483646u;
     }
 
-    internal static unsafe uint StringMaxSize(std.fp* self)
+    internal static unsafe uint StringMaxSize(std.@string* self)
     {
         return 4294967294u;
     }

@@ -59,8 +59,8 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct runtime_error { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct system_error { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct fo { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct fp { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct fz { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct @string { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct wstring { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct ha { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct hc { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct hf { }
@@ -104,11 +104,11 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.fp* StringAssign(std.fp* str, sbyte* text, uint count);
+    internal static extern unsafe std.@string* StringAssign(std.@string* str, sbyte* text, uint count);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.fz* WideStringAssign(std.fz* str, std.fz* other, uint offset, uint count);
+    internal static extern unsafe std.wstring* WideStringAssign(std.wstring* str, std.wstring* other, uint offset, uint count);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
